@@ -16,7 +16,7 @@ namespace Sentry.Serilog
         {
             if (logEvent.Level >= this.MinimumEventLevel)
             {
-                SentrySdk.CaptureEvent(new SentryEvent(logEvent.Exception) { Message = logEvent.RenderMessage(), Level = (SentryLevel)((int)logEvent.Level - 1) });
+                SentrySdk.CaptureEvent(new SentryEvent(logEvent.Exception) { Message = logEvent.RenderMessage(), Level = (SentryLevel)(logEvent.Level - 1) });
             }
             else if (logEvent.Level >= this.MinimumBreadcrumbLevel)
             {
